@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class Explosion : MonoBehaviour {
+
+	public GameObject[] cannonArray;
+	public Animator animatorCaptain;
+
+	private Animator animator;
+	private AudioSource audioSorce;
+
+	/// <summary>
+	/// The sound plays once on creation, at the saved volume.
+	/// </summary>
+	void Start(){
+		animator = GetComponent<Animator> ();
+		audioSorce = GetComponent<AudioSource> ();
+		audioSorce.PlayOneShot (audioSorce.clip,PlayerPrefsManager.GetSoundVolume ());
+	}
+
+	public void SelfDestroy(){
+		Destroy (gameObject);
+	}
+
+	public void CannonSalvo(){
+		
+	}
+}
