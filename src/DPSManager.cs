@@ -48,7 +48,7 @@ public class DPSManager : MonoBehaviour
 
         for (int i = 0; i < PlayerPrefsManager.GetLevel("cannons"); i++)
         {
-			if (DateTime.Now > PlayerPrefsManager.GetUnlockTime(String.Format("cannon{0}", i + 1)) && GameObject.Find(cannons[i].name + "(Clone)") == null)
+			if (DateTime.Now > PlayerPrefsManager.GetUnlockTime(String.Format("cannon{0}", i + 1)) && GameObject.Find(mainCannons[i].name + "(Clone)") == null)
 			{
 				GameObject cannon = (GameObject)Instantiate(mainCannons[i], cannonsTransform);
 			}

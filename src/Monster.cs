@@ -69,7 +69,7 @@ public class Monster : MonoBehaviour {
 					diamond.GetComponent<Diamond> ().FromPrize (1);
 				}
 			}
-			if (PlayerPrefsManager.GetUnlockTime ("Double Income") > System.DateTime.Now) {
+			if (PlayerPrefsManager.GetUnlockTime ("Double Income Active") > System.DateTime.Now) {
 				coinsValue *= 2;
 			}
 			
