@@ -74,7 +74,7 @@ public class Daily: MonoBehaviour {
         // The stored level is the last claimed day, so index + 1 is the day claimed now. After day
         // 20, the last of 21, it wraps to -1 so day 0 comes next.
         int i = index + 1;
-        if (i > 20) {
+        if (i >= 20) {
             i = -1;
         }
         PlayerPrefsManager.SetLevel("daily", i);

@@ -24,9 +24,9 @@ namespace UnityEngine
         /// <summary>What it played last, and at which volume.</summary>
         public AudioClip lastClip;
         public float lastVolume;
-        float playingUntil = float.MinValue;
+        float playedAt;
 
-        public bool isPlaying { get { return Time.time < playingUntil; } }
+        public bool isPlaying { get { return lastClip != null && Time.time < playedAt + lastClip.length; } }
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1)
         {
@@ -37,7 +37,7 @@ namespace UnityEngine
             }
             lastClip = clip;
             lastVolume = volume * volumeScale;
-            playingUntil = Time.time + clip.length;
+            playedAt = Time.time;
         }
     }
 
