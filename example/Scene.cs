@@ -150,6 +150,7 @@ public static class Scene
         mhTracker.healthImage = Add<Image>("Health Bar", canvas);
         Add<Text>("Counter", Add<MonsterCounter>("Monster Counter", canvas).transform);
         Fill(Add<StartTips>("Start Tips", canvas), "Tips");
+        Add<Translator>("Translator", canvas);
 
         GameObject captain = Obj("Captain", canvas);
         Animator captainAnimator = Loop(captain, 0, null, "Capitan stay");
