@@ -52,8 +52,8 @@ namespace UnityEngine
         /// <summary>The upper bound is left out.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 
-        /// <summary>A float from min to max.</summary>
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
+        /// <summary>Both bounds are included.</summary>
+        public static float Range(float min, float max) { return min + (float)(random.Next(int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min); }
 
         public static Vector2 insideUnitCircle
         {

@@ -33,6 +33,8 @@ public class JobTests
         game.Click("Day 1");
         game.Click("Close Miscellaneous");
         game.Click("Skip Help");
+        game.Click("Help");
+        Assert.True(GameObject.Find("Help Image"));
         game.Start();
         Assert.Equal(100, Game.Gold);
         Assert.False(GameObject.Find("Miscellaneous Window"));
@@ -163,6 +165,12 @@ public class JobTests
         game.Frames(2);
         Assert.True(GameObject.Find("Rody(Clone)"));
         Assert.False(GameObject.Find("rody"));
+        PlayerPrefsManager.SetLevel("power", 5);
+        PlayerPrefsManager.SetCurrencyAmount("diamonds", 20);
+        game.Click("Miscellaneous");
+        game.Click("hugh buy for diamonds");
+        Assert.Equal(0, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
+        Assert.Equal(1, PlayerPrefsManager.GetLevel("hugh"));
     }
 
     [Fact]
@@ -241,7 +249,7 @@ public class JobTests
     public void Skills()
     {
         using var game = new Game();
-        foreach (string skill in new[] { "Salvo Fire", "Double Income", "navalRam" })
+        foreach (string skill in new[] { "Salvo Fire", "Triple Salvo", "Double Income", "navalRam" })
         {
             PlayerPrefsManager.SetBoughtState(skill, 1);
             PlayerPrefsManager.SetLevel(skill, 1);
@@ -252,6 +260,8 @@ public class JobTests
         Assert.Equal(health - 2.5f, Game.Monster.health);
         Assert.Contains("[Salvo Fire] can't be clicked\n", game.Screen);
         Assert.Contains("Skills salvoFireButtonMask: fill 1.00\n", game.Screen);
+        game.Click("Triple Salvo");
+        Assert.True(PlayerPrefsManager.GetUnlockTime("Triple Salvo Active") > DateTime.Now);
         game.Click("Naval Ram");
         game.Wait(1.1f);
         Assert.Equal(health - 7.5f, Game.Monster.health);
@@ -357,12 +367,13 @@ public class JobTests
         game.Click("Close Currency");
         Assert.True(GameObject.Find("Player"));
         Assert.Contains("Background: shows Sea\n", game.Screen);
-        var console = new StringWriter();
+        TextWriter stdout = Console.Out, console = new StringWriter();
         Console.SetOut(console);
         game.Click("Menu");
         game.Click("Rate");
         game.Click("More");
         game.Wait(1);
+        Console.SetOut(stdout);
         Assert.Contains("OpenURL https://play.google.com/", console.ToString());
         Assert.Equal(1, GameObject.Find("More").transform.localScale.y, 2);
         Assert.Contains("Buttons played click at volume 1\n", game.Screen);
