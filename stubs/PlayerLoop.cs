@@ -42,7 +42,7 @@ namespace UnityEngine
             foreach (GameObject go in roots.ToList()) if (go.activeInHierarchy) Activate(go);
         }
 
-        public static IEnumerable<GameObject> Tree(GameObject go)
+        internal static IEnumerable<GameObject> Tree(GameObject go)
         {
             yield return go;
             foreach (Transform child in go.transform.children.ToList())

@@ -8,19 +8,18 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable }
 
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum InitializationFailureReason { PurchasingUnavailable }
 
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
 
-    public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, Unknown }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
     public class ProductDefinition
     {
         public string id;
         public string storeSpecificId;
-        public ProductType type;
     }
 
     public class Product
@@ -85,7 +84,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.all.Add(new Product { definition = new ProductDefinition { id = id, storeSpecificId = id, type = type } });
+            products.all.Add(new Product { definition = new ProductDefinition { id = id, storeSpecificId = id } });
             return this;
         }
     }
