@@ -25,7 +25,7 @@ namespace UnityEngine
         /// <summary>Drops the scene and reloads the saved preferences, for a new scene to be built.</summary>
         public static void Clear()
         {
-            foreach (GameObject go in roots.SelectMany(Tree).ToList()) go.destroyed = true;
+            foreach (GameObject go in roots.SelectMany(go => Tree(go)).ToList()) go.destroyed = true;
             roots.Clear();
             invokes.Clear();
             destroys.Clear();
@@ -42,31 +42,25 @@ namespace UnityEngine
             foreach (GameObject go in roots.ToList()) if (go.activeInHierarchy) Activate(go);
         }
 
-        internal static IEnumerable<GameObject> Tree(GameObject go)
+        /// <summary>The object and its descendants; with activeOnly, the inactive and destroyed ones are left out with theirs.</summary>
+        internal static IEnumerable<GameObject> Tree(GameObject go, bool activeOnly = false)
         {
+            if (activeOnly && (!go.activeSelf || go.destroyed)) yield break;
             yield return go;
             foreach (Transform child in go.transform.children.ToList())
-                foreach (GameObject d in Tree(child.gameObject)) yield return d;
+                foreach (GameObject d in Tree(child.gameObject, activeOnly)) yield return d;
         }
 
         public static IEnumerable<GameObject> ActiveObjects()
         {
-            return roots.ToList().SelectMany(ActiveTree);
+            return roots.ToList().SelectMany(go => Tree(go, true));
         }
 
-        static IEnumerable<GameObject> ActiveTree(GameObject go)
-        {
-            if (!go.activeSelf || go.destroyed) yield break;
-            yield return go;
-            foreach (Transform child in go.transform.children.ToList())
-                foreach (GameObject d in ActiveTree(child.gameObject)) yield return d;
-        }
-
+        /// <summary>Awake and OnEnable for an object that has just become active in the hierarchy, and its active descendants.</summary>
         internal static void Activate(GameObject go)
         {
-            foreach (GameObject d in ActiveTree(go).ToList())
+            foreach (GameObject d in Tree(go, true).ToList())
             {
-                if (!d.activeInHierarchy) continue;
                 bool awake = d.awoken;
                 d.awoken = true;
                 foreach (Behaviour b in d.components.OfType<Behaviour>().ToList())
