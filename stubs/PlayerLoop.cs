@@ -32,6 +32,7 @@ namespace UnityEngine
             errors.Clear();
             loaded = false;
             Time.time = 0;
+            fixedTimer = 0;
             PlayerPrefs.Load();
         }
 
