@@ -46,7 +46,7 @@ public class CannonsBuyer : MonoBehaviour {
 		panel.SetActive (!enoughLevel);
 		panelText.text = string.Format(Translator.levelUnlock [Translator.Language], neededLevel);
 
-		buyButton.interactable = enoughDiamonds && enoughLevel;
+		buyButton.interactable = enoughDiamonds && enoughLevel && level < 5;
 	}
 
 	public void Buy()	{

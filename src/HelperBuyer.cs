@@ -17,6 +17,7 @@ public class HelperBuyer : MonoBehaviour {
 	public Text[] buyTexts;
 	public Text goldBuyText;
 	public Button goldBuyButton;
+	public Button diamondBuyButton;
 	public Transform helpers;
 	public GameObject panel;
 	public GameObject helper;
@@ -71,6 +72,8 @@ public class HelperBuyer : MonoBehaviour {
 
 		// Gold buying needs the power level, enough gold and the unlock time to have passed.
 		goldBuyButton.interactable = (enoughLevel && enoughGold && DateTime.Now >= unlockTime);
+		// The diamond offer is for the first purchase only, and needs the diamonds.
+		diamondBuyButton.interactable = (enoughDiamonds && !isBought);
 
 		// This second call wins: the panel also covers the helper while unlockTime is still in the
 		// future.

@@ -15,7 +15,9 @@ public class MainCannon : MonoBehaviour {
 
     public void Attack()
     {
-        Spawner.currentMonster.GetComponent<Monster>().DealDamage(80);
+        if (Spawner.currentMonster != null) {
+            Spawner.currentMonster.GetComponent<Monster>().DealDamage(80);
+        }
         audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
     }
 

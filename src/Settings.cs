@@ -34,8 +34,9 @@ public class Settings : MonoBehaviour
 
 	private string[] languageTextArray = {"English", "Russian"};
 
-	// Use this for initialization
-	void Start ()
+	// Use this for initialization; Awake runs before the first OnEnable, so the toggles hold the
+	// saved settings before Update writes them.
+	void Awake ()
 	{
 		// A volume counts as on only when it equals exactly 1; any other stored value leaves the
 		// toggle off.

@@ -121,8 +121,9 @@ public class Spawner : MonoBehaviour {
         }
 
         // Must be read before SpawnNext, which picks between a monster and the barrel by this
-        // counter.
+        // counter and gives the monster the health of this level.
         monsterCounter = PlayerPrefsManager.GetMonsterCounter();
+        level = PlayerPrefsManager.GetLevel("monster");
 
         SpawnNext();
 

@@ -25,6 +25,8 @@ public sealed class Game : IDisposable
     public void Start()
     {
         Translator.Language = -1;
+        Spawner.level = 0;
+        Spawner.currentMonster = null;
         Scene.Build();
         Frames(2);
     }

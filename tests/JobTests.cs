@@ -35,7 +35,10 @@ public class JobTests
         game.Click("Skip Help");
         game.Click("Help");
         Assert.True(GameObject.Find("Help Image"));
+        PlayerPrefsManager.SetLevel("monster", 50);
+        game.Frames(1);
         game.Start();
+        Assert.Equal(NumberHelper.GetMobLive(50), Game.Monster.health);
         Assert.Equal(100, Game.Gold);
         Assert.False(GameObject.Find("Miscellaneous Window"));
         Assert.False(GameObject.Find("Help Image"));
@@ -49,10 +52,12 @@ public class JobTests
     [Fact]
     public void TapAttack()
     {
-        using var game = new Game();
+        using var game = new Game(closeDaily: false);
+        PlayerPrefsManager.SetLevel("power", 5);
+        game.Click("Close Miscellaneous");
         float health = Game.Monster.health;
         game.Tap();
-        Assert.Equal(health - 0.5f, Game.Monster.health);
+        Assert.Equal(health - 1.35f, Game.Monster.health, 3);
         Assert.Equal("isAttacked", Spawner.currentMonster.GetComponent<Animator>().lastTrigger);
         Assert.Equal(1, GameObject.Find("Damage Dealer").transform.childCount);
         Assert.Equal(24, PlayerPrefs.GetInt("magic0"));
@@ -60,7 +65,7 @@ public class JobTests
         PlayerPrefsManager.SetUnlockTime("Triple Salvo Active", DateTime.Now.AddSeconds(10));
         game.Frames(1);
         game.Tap(2);
-        Assert.Equal(health - 0.5f - 2 * 2.25f, Game.Monster.health, 3);
+        Assert.Equal(health - 1.35f - 2 * 3 * 1.35f * 1.5f, Game.Monster.health, 3);
         PlayerPrefsManager.SetMonsterCounter(9);
         Kill(game);
         game.Tap();
@@ -146,6 +151,7 @@ public class JobTests
         game.Click("Miscellaneous");
         game.Click("Helpers Tab");
         Assert.Contains("rody goldPriceText: 100\n", game.Screen);
+        Assert.DoesNotContain("rody panelText", game.Screen);
         Assert.Contains("[hugh buy] can't be clicked\n", game.Screen);
         game.Click("rody buy");
         Assert.Equal(50, Game.Gold);
@@ -166,10 +172,13 @@ public class JobTests
         Assert.True(GameObject.Find("Rody(Clone)"));
         Assert.False(GameObject.Find("rody"));
         PlayerPrefsManager.SetLevel("power", 5);
-        PlayerPrefsManager.SetCurrencyAmount("diamonds", 20);
+        PlayerPrefsManager.SetCurrencyAmount("diamonds", 19);
         game.Click("Miscellaneous");
+        Assert.Contains("[hugh buy for diamonds] can't be clicked\n", game.Screen);
+        PlayerPrefsManager.SetCurrencyAmount("diamonds", 40);
         game.Click("hugh buy for diamonds");
-        Assert.Equal(0, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
+        game.Click("hugh buy for diamonds");
+        Assert.Equal(20, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
         Assert.Equal(1, PlayerPrefsManager.GetLevel("hugh"));
     }
 
@@ -219,10 +228,22 @@ public class JobTests
         Game.Monster.health = 1000;
         game.Wait(1.1f);
         Assert.Equal(840, Game.Monster.health);
+        PlayerPrefsManager.SetMonsterCounter(10);
+        game.Frames(1);
+        game.Start();
+        game.Click("Close Miscellaneous");
+        game.Wait(1.1f);
+        Assert.Empty(PlayerLoop.errors);
         GameObject.Find("MainCannon1(Clone)").GetComponent<MainCannon>().Die();
         game.Frames(2);
         Assert.True(GameObject.Find("cannon1"));
         Assert.Single(GameObject.FindGameObjectsWithTag("Cannon"));
+        PlayerPrefsManager.SetLevel("cannons", 5);
+        PlayerPrefsManager.SetLevel("power", 180);
+        PlayerPrefsManager.SetCurrencyAmount("diamonds", 15);
+        game.Click("Ship");
+        game.Click("Cannons Tab");
+        Assert.Contains("[cannons buy] can't be clicked\n", game.Screen);
     }
 
     [Fact]
@@ -234,6 +255,7 @@ public class JobTests
         game.Click("Miscellaneous");
         game.Click("Skills Tab");
         Assert.Contains("[Triple Salvo buy] can't be clicked\n", game.Screen);
+        Assert.DoesNotContain("Salvo Fire priceText", game.Screen);
         game.Click("Salvo Fire buy");
         Assert.True(PlayerPrefsManager.IsBought("Salvo Fire"));
         Assert.Equal(0, Game.Gold);
@@ -335,6 +357,9 @@ public class JobTests
         Assert.Contains("Tips menuText: Меню\n", game.Screen);
         Assert.Contains("Settings flag: fill 1.00 Settings flagSprite 1\n", game.Screen);
         game.Start();
+        game.Click("Close Miscellaneous");
+        game.Click("Menu");
+        Assert.Contains("Sound Toggle: off\n", game.Screen);
         Assert.Contains("Tips menuText: Меню\n", game.Screen);
     }
 
@@ -371,11 +396,14 @@ public class JobTests
         Console.SetOut(console);
         game.Click("Menu");
         game.Click("Rate");
+        game.Wait(1);
+        game.Click("Rate");
         game.Click("More");
         game.Wait(1);
+        game.Click("Rate");
         Console.SetOut(stdout);
         Assert.Contains("OpenURL https://play.google.com/", console.ToString());
-        Assert.Equal(1, GameObject.Find("More").transform.localScale.y, 2);
+        Assert.Contains("no active Rate", game.Output);
         Assert.Contains("Buttons played click at volume 1\n", game.Screen);
     }
 
