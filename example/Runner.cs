@@ -56,10 +56,11 @@ public class Runner
         }
     }
 
-    /// <summary>A touch on the active object of this name, then a frame.</summary>
+    /// <summary>A touch on the active object of this name, then the frames of a short pause, as before a player's next touch.</summary>
     public void Click(string name)
     {
         GameObject target = GameObject.Find(name);
+        if (target && !Seen(target)) target = null;
         Button button = target ? target.GetComponent<Button>() : null;
         Toggle toggle = target ? target.GetComponent<Toggle>() : null;
         if (!target) output.WriteLine("no active " + name);
@@ -67,7 +68,7 @@ public class Runner
         else if (button) button.onClick.Invoke();
         else if (toggle) toggle.isOn = !toggle.isOn;
         else target.SendMessage("OnMouseDown");
-        PlayerLoop.Frame();
+        Wait(0.1f);
     }
 
     /// <summary>Frames for the seconds given.</summary>
@@ -78,6 +79,14 @@ public class Runner
             PlayerLoop.Frame();
             if (RealTime) Thread.Sleep(TimeSpan.FromSeconds(PlayerLoop.FrameTime));
         }
+    }
+
+    /// <summary>An object scaled to (almost) zero height, or held by one, cannot be seen or touched.</summary>
+    static bool Seen(GameObject go)
+    {
+        for (Transform t = go.transform; t != null; t = t.parent)
+            if (t.localScale.y < 0.01f) return false;
+        return true;
     }
 
     /// <summary>A click reaches a button that is interactable and not under an active lock panel.</summary>
@@ -97,7 +106,7 @@ public class Runner
     public static string Show()
     {
         var screen = new StringBuilder();
-        foreach (GameObject go in PlayerLoop.ActiveObjects())
+        foreach (GameObject go in PlayerLoop.ActiveObjects().Where(Seen))
         {
             Text text = go.GetComponent<Text>();
             Image image = go.GetComponent<Image>();

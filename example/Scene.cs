@@ -184,13 +184,12 @@ public static class Scene
         Btn("Menu", canvas, buttons.OpenMenu);
         Btn("Close Menu", menu.transform, buttons.CloseMenu);
         Btn("Reset", menu.transform, buttons.ResetCounters);
-        Btn("Facebook", menu.transform, buttons.Facebook);
-        Btn("Web", menu.transform, buttons.Web);
-        Btn("Rate", menu.transform, buttons.Rate);
         Btn("Sound Click", menu.transform, buttons.PlaySound);
-        GameObject more = Obj("More", menu.transform);
-        more.AddComponent<Dropdown>();
-        more.AddComponent<Button>().onClick.AddListener(more.GetComponent<Dropdown>().Change);
+        Dropdown links = Add<Dropdown>("Links", menu.transform);
+        Btn("Facebook", links.transform, buttons.Facebook);
+        Btn("Web", links.transform, buttons.Web);
+        Btn("Rate", links.transform, buttons.Rate);
+        Btn("More", menu.transform, links.Change);
         Settings settings = menu.AddComponent<Settings>();
         settings.musicToggle = Add<Toggle>("Music Toggle", menu.transform);
         settings.soundToggle = Add<Toggle>("Sound Toggle", menu.transform);
@@ -245,7 +244,7 @@ public static class Scene
             row.helper = helpers[i];
             row.helpers = dpsManager.helpersTransform;
             row.goldBuyButton = Btn(label + " buy", row.transform, row.Buy);
-            Btn(label + " buy for diamonds", row.transform, row.BuyDiamonds);
+            row.diamondBuyButton = Btn(label + " buy for diamonds", row.transform, row.BuyDiamonds);
             Sound(row.gameObject, "buy");
             Fill(row, label);
         }
@@ -312,7 +311,8 @@ public static class Scene
         }
     }
 
-    /// <summary>A shop row's buy and upgrade buttons, each its own object, wired to Buy and Upgrade.</summary>
+    /// <summary>A shop row's buy and upgrade buttons, each its own object, wired to Buy and Upgrade;
+    /// where a row has two prices, each is inside the button it prices.</summary>
     static void BuyButtons(MonoBehaviour row, string name, UnityAction buy, UnityAction upgrade)
     {
         Type type = row.GetType();
@@ -321,17 +321,24 @@ public static class Scene
         type.GetField("buyButtonObject").SetValue(row, buyButton.gameObject);
         type.GetField("upgradeButton").SetValue(row, upgradeButton);
         type.GetField("upgradeButtonObject").SetValue(row, upgradeButton.gameObject);
+        if (type.GetField("buyPriceText") != null)
+        {
+            type.GetField("buyPriceText").SetValue(row, Add<Text>(name + " buyPriceText", buyButton.transform));
+            type.GetField("priceText").SetValue(row, Add<Text>(name + " priceText", upgradeButton.transform));
+        }
         Fill(row, name);
     }
 
     /// <summary>Gives each public field still empty a blank: a named clip or sprite (two in an
-    /// array, one a language), or a child object with the component asked for.</summary>
+    /// array, one a language), or a child object with the component asked for; a lock text goes
+    /// inside its panel.</summary>
     static T Fill<T>(T c, string prefix) where T : Component
     {
-        foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).OrderBy(f => f.Name != "panel"))
         {
             Type t = f.FieldType;
             string name = prefix + " " + f.Name;
+            Transform parent = f.Name == "panelText" ? ((GameObject)c.GetType().GetField("panel").GetValue(c)).transform : c.transform;
             if (f.GetValue(c) != null || f.DeclaringType.Namespace == "UnityEngine") continue;
             if (t == typeof(AudioClip)) f.SetValue(c, new AudioClip(name));
             else if (t == typeof(Sprite)) f.SetValue(c, new Sprite(name));
@@ -341,7 +348,7 @@ public static class Scene
             else if (t == typeof(GameObject)) f.SetValue(c, Obj(name, c.transform));
             else if (t == typeof(AudioSource)) f.SetValue(c, Sound(Obj(name, c.transform), name));
             else if (new[] { typeof(Text), typeof(Image), typeof(Button), typeof(Toggle) }.Contains(t))
-                f.SetValue(c, Obj(name, c.transform).AddComponent(t));
+                f.SetValue(c, Obj(name, parent).AddComponent(t));
         }
         return c;
     }
