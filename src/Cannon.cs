@@ -82,7 +82,7 @@ public class Cannon : MonoBehaviour {
         AudioClip[][] allAudios = { englishClip, russianClip };
         // The integer Random.Range excludes its upper bound, so any clip can be chosen; an empty
         // array makes this throw.
-        audioSource.PlayOneShot(allAudios[Translator.Language][UnityEngine.Random.Range(0, allAudios[Translator.Language].Length)], PlayerPrefsManager.GetSoundVolume());
+        Spawner.instance.audioSource.PlayOneShot(allAudios[Translator.Language][UnityEngine.Random.Range(0, allAudios[Translator.Language].Length)], PlayerPrefsManager.GetSoundVolume());
         PlayerPrefsManager.SetUnlockTime(label, System.DateTime.Now.AddDays(1));
         Destroy(this.gameObject);
     }

@@ -32,7 +32,7 @@ public class Chest : MonoBehaviour {
 	void OnMouseDown()	{
 		// The voice clip plays only on the first tap.
 		if (diamondCount == 0) {
-			audioSource.PlayOneShot (Translator.Language == 1 ? audioClips [Random.Range (0, 1)] : engAudioClips [0], PlayerPrefsManager.GetSoundVolume());
+			audioSource.PlayOneShot (Translator.Language == 1 ? audioClips [Random.Range (0, audioClips.Length)] : engAudioClips [0], PlayerPrefsManager.GetSoundVolume());
 		}
 		rigidbody2d.velocity = new Vector2 (0, 0);
 		GetComponent<SpriteRenderer> ().sprite = openSprite;

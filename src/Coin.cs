@@ -25,6 +25,7 @@ public class Coin : MonoBehaviour {
 		// goes.
 		GetComponent<Rigidbody2D> ().velocity = new Vector2 (-3.85f, 6f) - new Vector2(transform.position.x, transform.position.y);
 		trackerTransform = GameObject.Find ("Currency Tracker").GetComponent <Transform> ();
+		coinWealth = level;
 		Wealth = coinWealth - 1;
 	}
 

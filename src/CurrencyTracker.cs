@@ -58,7 +58,7 @@ public class CurrencyTracker : MonoBehaviour {
     /// <param name="diamonds">Diamonds to add</param>
     public static void AddDiamonds(int diamonds)
     {
-        PlayerPrefsManager.SetCurrencyAmount("diamonds", currentDiamonds + diamonds);
+        PlayerPrefsManager.SetCurrencyAmount("diamonds", PlayerPrefsManager.GetCurrencyAmount("diamonds") + diamonds);
     }
 
     /// <summary>
@@ -67,7 +67,7 @@ public class CurrencyTracker : MonoBehaviour {
     /// <param name="gold">Gold to use</param>
     public static void UseGold(float gold)
     {
-        float newGold = currentGold - gold;
+        float newGold = PlayerPrefsManager.GetCurrencyAmount("gold") - gold;
         PlayerPrefsManager.SetCurrencyAmount("gold", newGold < 0 ? 0 : newGold);
     }
 
@@ -77,9 +77,9 @@ public class CurrencyTracker : MonoBehaviour {
     /// <param name="diamonds">Diamonds to use</param>
     public static void UseDiamonds(int diamonds)
     {
-        if (currentDiamonds >= diamonds)
+        if (PlayerPrefsManager.GetCurrencyAmount("diamonds") >= diamonds)
         {
-            PlayerPrefsManager.SetCurrencyAmount("diamonds", currentDiamonds - diamonds);
+            PlayerPrefsManager.SetCurrencyAmount("diamonds", PlayerPrefsManager.GetCurrencyAmount("diamonds") - diamonds);
         }
     }
 

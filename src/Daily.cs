@@ -35,6 +35,8 @@ public class Daily: MonoBehaviour {
             buttons[i].interactable = (i == index + 1 && DateTime.Now > PlayerPrefsManager.GetUnlockTime("daily"));
             if (i <= index) {
                 masks[i].SetActive(true);
+            } else {
+                masks[i].SetActive(false);
             }
         }
     }

@@ -51,8 +51,8 @@ public class Magic : MonoBehaviour {
 		if(taps > 0){
 			return;
 		}
-		PlayerPrefs.SetInt ("MagicCurrent", PlayerPrefs.GetInt ("MagicCurrent", 1) - GetPrice (magic)); 
 		if (Spawner.currentMonster) {
+			PlayerPrefs.SetInt ("MagicCurrent", PlayerPrefs.GetInt ("MagicCurrent", 1) - GetPrice (magic)); 
 			magicAnimator.SetTrigger ("magic" + magic);
 			// Restarts the spell's tap counter at the full count.
 			PlayerPrefs.SetInt ("magic" + magic, GetTaps (magic));

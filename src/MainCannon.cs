@@ -25,7 +25,8 @@ public class MainCannon : MonoBehaviour {
     {
         // Order matches the language value: 0 picks an English clip, 1 a Russian one.
         AudioClip[][] clips = { englishClip, russianClip };
-        audioSource.PlayOneShot(clips[language][Random.Range(0, clips[language].Length)], PlayerPrefsManager.GetSoundVolume());
+        language = Translator.Language;
+        Spawner.instance.audioSource.PlayOneShot(clips[language][Random.Range(0, clips[language].Length)], PlayerPrefsManager.GetSoundVolume());
         // Locked for one day from local time.
         PlayerPrefsManager.SetUnlockTime(label, System.DateTime.Now.AddDays(1));
         // The trap takes the cannon's x and y, z 0, and its label as name.

@@ -200,6 +200,7 @@ public class JobTests
         Assert.Equal(1000 - NumberHelper.GetMinigunDamage(1, 1), Game.Monster.health, 2);
         GameObject.Find("Minigun1(Clone)").GetComponent<Cannon>().Die();
         game.Frames(2);
+        Assert.Contains("Spawner audioSource played minigun1 englishClip", game.Screen);
         Assert.False(GameObject.Find("Minigun1(Clone)"));
         PlayerPrefsManager.SetUnlockTime("minigun1", DateTime.Now.AddSeconds(-1));
         game.Frames(1);
@@ -234,8 +235,10 @@ public class JobTests
         game.Click("Close Miscellaneous");
         game.Wait(1.1f);
         Assert.Empty(PlayerLoop.errors);
+        PlayerPrefsManager.SetLanguage(1);
         GameObject.Find("MainCannon1(Clone)").GetComponent<MainCannon>().Die();
         game.Frames(2);
+        Assert.Contains("Spawner audioSource played cannon1 russianClip", game.Screen);
         Assert.True(GameObject.Find("cannon1"));
         Assert.Single(GameObject.FindGameObjectsWithTag("Cannon"));
         PlayerPrefsManager.SetLevel("cannons", 5);
@@ -375,9 +378,16 @@ public class JobTests
         game.Click("Exchange Diamonds");
         Assert.Equal(500, Game.Gold);
         Assert.Equal(1, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
+        CurrencyTracker.AddGold(100);
+        CurrencyTracker.AddDiamonds(1);
+        game.Click("Exchange Diamonds");
+        CurrencyTracker.AddDiamonds(1);
+        game.Click("Exchange Gold");
+        Assert.Equal(1100, Game.Gold);
+        Assert.Equal(3, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
         game.Click("Big Pack");
         game.Click("Restore");
-        Assert.Equal(1, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
+        Assert.Equal(3, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
     }
 
     [Fact]
