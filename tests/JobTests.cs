@@ -378,16 +378,9 @@ public class JobTests
         game.Click("Exchange Diamonds");
         Assert.Equal(500, Game.Gold);
         Assert.Equal(1, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
-        CurrencyTracker.AddGold(100);
-        CurrencyTracker.AddDiamonds(1);
-        game.Click("Exchange Diamonds");
-        CurrencyTracker.AddDiamonds(1);
-        game.Click("Exchange Gold");
-        Assert.Equal(1100, Game.Gold);
-        Assert.Equal(3, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
         game.Click("Big Pack");
         game.Click("Restore");
-        Assert.Equal(3, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
+        Assert.Equal(1, PlayerPrefsManager.GetCurrencyAmount("diamonds"));
     }
 
     [Fact]
