@@ -24,14 +24,14 @@ public class ButtonManager : MonoBehaviour {
     public Button[] miscellaneousButtons;
     public GameObject[] miscellaneousWindows;
 
-    private AudioSource audioSorce;
+    private AudioSource audioSource;
     private PlayerController playerController;
     private Spawner spawner;
     public GameObject background;
 
     private void Start()
     {
-        audioSorce = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         playerController = FindObjectOfType<PlayerController>();
         spawner = FindObjectOfType<Spawner>();
     }
@@ -58,13 +58,13 @@ public class ButtonManager : MonoBehaviour {
 
     public void OpenMenu()
     {
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         menu.SetActive(true);
     }
 
     public void CloseMenu()
     {
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         menu.SetActive(false);
     }
 
@@ -72,7 +72,7 @@ public class ButtonManager : MonoBehaviour {
     {
         CloseMiscellaneous();
         CloseCurrency();
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         ship.SetActive(true);
         shipButton.interactable = false; 
     }
@@ -87,7 +87,7 @@ public class ButtonManager : MonoBehaviour {
     {
         CloseShip();
         CloseCurrency();
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         miscellaneous.SetActive(true);        
         miscellaneousButton.interactable = false; 
     }
@@ -102,7 +102,7 @@ public class ButtonManager : MonoBehaviour {
     {
         CloseShip();
         CloseMiscellaneous();
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         currency.SetActive(true);        
         currencyButton.interactable = false; 
     }
@@ -116,7 +116,7 @@ public class ButtonManager : MonoBehaviour {
     public void OpenLevels()
     {
         CloseCannons();        
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         levelsWindow.SetActive(true);
         levelsButton.interactable = false;
     }
@@ -124,7 +124,7 @@ public class ButtonManager : MonoBehaviour {
     public void OpenCannons()
     {
         CloseLevels();
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         cannonsWindow.SetActive(true);
         cannonsButton.interactable = false;
     }
@@ -133,14 +133,14 @@ public class ButtonManager : MonoBehaviour {
     {
         levelsWindow.SetActive(false);
         levelsButton.interactable = true;
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
     }
 
     public void CloseCannons()
     {
         cannonsWindow.SetActive(false);
         cannonsButton.interactable = true;
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
     }
 
     public void CloseWindow(int i)
@@ -154,7 +154,7 @@ public class ButtonManager : MonoBehaviour {
         CloseWindow(1);
         CloseWindow(2);
         CloseWindow(3);
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         miscellaneousWindows[0].SetActive(true);
         miscellaneousButtons[0].interactable = false;
     }
@@ -164,7 +164,7 @@ public class ButtonManager : MonoBehaviour {
         CloseWindow(0);
         CloseWindow(2);
         CloseWindow(3);
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         miscellaneousWindows[1].SetActive(true);
         miscellaneousButtons[1].interactable = false;
     }
@@ -174,7 +174,7 @@ public class ButtonManager : MonoBehaviour {
         CloseWindow(0);
         CloseWindow(1);
         CloseWindow(3);
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         miscellaneousWindows[2].SetActive(true);
         miscellaneousButtons[2].interactable = false;
     }
@@ -184,7 +184,7 @@ public class ButtonManager : MonoBehaviour {
         CloseWindow(0);
         CloseWindow(1);
         CloseWindow(2);
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         miscellaneousWindows[3].SetActive(true);
         miscellaneousButtons[3].interactable = false;
     }
@@ -199,44 +199,44 @@ public class ButtonManager : MonoBehaviour {
     #region Web
     public void Facebook()
     {
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         Application.OpenURL("https://www.facebook.com/example-games-page/");
     }
 
     public void Web()
     {
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         Application.OpenURL("http://games.example/");
     }
 
     public void Rate()
     {
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.TapPirates");
     }
     #endregion
 
     public void PlaySound()
     {
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
     }
 
     #region BuyDiamond
     public void BuySmallDiamondPack()
     {
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         CurrencyTracker.AddDiamonds(200);
     }
 
     public void BuyMediumDiamondPack()
     {
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         CurrencyTracker.AddDiamonds(550);
     }
 
     public void BuyBigDiamondPack()
     {
-        audioSorce.PlayOneShot(audioSorce.clip, PlayerPrefsManager.GetSoundVolume());
+        audioSource.PlayOneShot(audioSource.clip, PlayerPrefsManager.GetSoundVolume());
         CurrencyTracker.AddDiamonds(1200);
     }
     #endregion

@@ -9,7 +9,7 @@ public class Coin : MonoBehaviour {
 	private int coinWealth;
 	private bool fromPrize;
 	private bool fromChest;
-	private AudioSource audioSorce;
+	private AudioSource audioSource;
 	private Transform trackerTransform;
 	public bool isStart;
 	private float timer;
@@ -19,8 +19,8 @@ public class Coin : MonoBehaviour {
 
 	public void Start(){
 		level = PlayerPrefsManager.GetLevel ("economy");
-		audioSorce = GetComponent<AudioSource> ();
-		audioSorce.PlayOneShot (audioSorce.clip, PlayerPrefsManager.GetSoundVolume ());
+		audioSource = GetComponent<AudioSource> ();
+		audioSource.PlayOneShot (audioSource.clip, PlayerPrefsManager.GetSoundVolume ());
 		// Launches toward the tracker at (-3.85, 6); the farther away it starts, the faster it
 		// goes.
 		GetComponent<Rigidbody2D> ().velocity = new Vector2 (-3.85f, 6f) - new Vector2(transform.position.x, transform.position.y);

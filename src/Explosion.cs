@@ -6,15 +6,15 @@ public class Explosion : MonoBehaviour {
 	public Animator animatorCaptain;
 
 	private Animator animator;
-	private AudioSource audioSorce;
+	private AudioSource audioSource;
 
 	/// <summary>
 	/// The sound plays once on creation, at the saved volume.
 	/// </summary>
 	void Start(){
 		animator = GetComponent<Animator> ();
-		audioSorce = GetComponent<AudioSource> ();
-		audioSorce.PlayOneShot (audioSorce.clip,PlayerPrefsManager.GetSoundVolume ());
+		audioSource = GetComponent<AudioSource> ();
+		audioSource.PlayOneShot (audioSource.clip,PlayerPrefsManager.GetSoundVolume ());
 	}
 
 	public void SelfDestroy(){

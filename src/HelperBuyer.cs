@@ -30,7 +30,7 @@ public class HelperBuyer : MonoBehaviour {
 	private bool enoughLevel;
 	private bool enoughDiamonds;
 	private DateTime unlockTime;
-	private AudioSource audioSorce;
+	private AudioSource audioSource;
 
     private SIPrefixInfo siPrefixInfo;
     /// <summary>
@@ -39,7 +39,7 @@ public class HelperBuyer : MonoBehaviour {
     private int _cacheLevel = -1;
 
 	void Start () {
-		audioSorce = GetComponent<AudioSource> ();
+		audioSource = GetComponent<AudioSource> ();
 		// Restores the bought-state button position after a reload, matching where Buy moves it.
 		if (PlayerPrefsManager.IsBought (label)) {
 			goldBuyButton.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (250, 0);
@@ -100,7 +100,7 @@ public class HelperBuyer : MonoBehaviour {
 	public void Buy()	{
 		CurrencyTracker.UseGold (goldPrice);
 		PlayerPrefsManager.SetLevel (label, level + 1);
-		audioSorce.PlayOneShot (audioSorce.clip, PlayerPrefsManager.GetSoundVolume ());
+		audioSource.PlayOneShot (audioSource.clip, PlayerPrefsManager.GetSoundVolume ());
 		// Read after SetLevel but before SetBoughtState, so it is false only on the first
 		// purchase.
 		isBought = PlayerPrefsManager.IsBought (label);
@@ -115,7 +115,7 @@ public class HelperBuyer : MonoBehaviour {
 	/// A diamond purchase always sets level 1 and spawns a helper.
 	/// </summary>
 	public void BuyDiamonds()	{
-		audioSorce.PlayOneShot (audioSorce.clip, PlayerPrefsManager.GetSoundVolume ());
+		audioSource.PlayOneShot (audioSource.clip, PlayerPrefsManager.GetSoundVolume ());
 		CurrencyTracker.UseDiamonds (diamondPrice);
 		PlayerPrefsManager.SetBoughtState (label, 1);
 		PlayerPrefsManager.SetLevel (label, 1);

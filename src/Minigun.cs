@@ -8,10 +8,10 @@ public class Minigun : MonoBehaviour {
 
 	private int level;
 	private int dps;
-	AudioSource audioSorce;
+	AudioSource audioSource;
 
 	void Start()	{
-		audioSorce = GetComponent<AudioSource> ();
+		audioSource = GetComponent<AudioSource> ();
 	}
 
 	void Update()	{
@@ -23,7 +23,7 @@ public class Minigun : MonoBehaviour {
 	public void Attack()	{
 		// Expects Spawner.currentMonster to be set and to carry a Monster component.
 		Spawner.currentMonster.GetComponent<Monster> ().DealDamage (dps);
-		audioSorce.PlayOneShot (audioSorce.clip, PlayerPrefsManager.GetSoundVolume ());
+		audioSource.PlayOneShot (audioSource.clip, PlayerPrefsManager.GetSoundVolume ());
 		Debug.Log (gameObject.name + " dealt " + dps);
 	}
 }

@@ -6,22 +6,22 @@ using UnityEngine;
 public class MusicManager : MonoBehaviour {
 
     public AudioClip[] audioClipArray;
-    private AudioSource audioSorce;
+    private AudioSource audioSource;
 
     private int counter;
 
 	void Start ()
     {
-        audioSorce = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
 	}
 	
 	void Update ()
     {
-        audioSorce.volume = PlayerPrefsManager.GetMusicVolume();
+        audioSource.volume = PlayerPrefsManager.GetMusicVolume();
         
-        if(!audioSorce.isPlaying)
+        if(!audioSource.isPlaying)
         {
-            audioSorce.PlayOneShot(audioClipArray[counter % 2]);
+            audioSource.PlayOneShot(audioClipArray[counter % 2]);
             counter++;
         }
 	}

@@ -18,7 +18,7 @@ public class PlayerController : MonoBehaviour
 
     private int _cacheLevel = -1;
 
-    private AudioSource audioSorce;
+    private AudioSource audioSource;
     public float damage;
 
     public GameObject helpImage;
@@ -41,7 +41,7 @@ public class PlayerController : MonoBehaviour
             helpImage.SetActive(true);
         }
 
-        audioSorce = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
     }
 
     public void ShowHelp()
@@ -66,7 +66,7 @@ public class PlayerController : MonoBehaviour
         }
 
 
-        audioSorce.volume = PlayerPrefsManager.GetSoundVolume();
+        audioSource.volume = PlayerPrefsManager.GetSoundVolume();
 
 
         level = PlayerPrefsManager.GetLevel("power");
