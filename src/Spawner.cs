@@ -26,10 +26,10 @@ public class Spawner : MonoBehaviour {
 
     int bossLevel, powerLevel, chestLevel, backgroundLevel;
     /// <summary>
-    /// isBoos is set for every timed boss kind; isBoss only for the super boss, whose timeout
-    /// destroys a cannon or helper and whose defeat drops a bonus.
+    /// isTimedBoss is set for every timed boss kind; isSuperBoss only for the super boss, whose
+    /// timeout destroys a cannon or helper and whose defeat drops a bonus.
     /// </summary>
-    bool isBoos, isBoss;
+    bool isTimedBoss, isSuperBoss;
     public static Spawner instance;
 
     private void Awake()
@@ -144,14 +144,14 @@ public class Spawner : MonoBehaviour {
         monsterCounter = PlayerPrefsManager.GetMonsterCounter();
 
         // A timed boss ran past its 25-second limit.
-        if (isBoos && System.DateTime.Now > PlayerPrefsManager.GetUnlockTime("boss"))
+        if (isTimedBoss && System.DateTime.Now > PlayerPrefsManager.GetUnlockTime("boss"))
         {
-            if (isBoss)
+            if (isSuperBoss)
             {
                 // Range with int bounds excludes the upper bound, so this is 0 or 1, an even
                 // choice between cannon and helper.
-                int Canon_Help = UnityEngine.Random.Range(0, 2);
-                if (Canon_Help == 0)
+                int cannonOrHelper = UnityEngine.Random.Range(0, 2);
+                if (cannonOrHelper == 0)
                 {
                     GameObject[] towers = GameObject.FindGameObjectsWithTag("Cannon");
                     if (towers.Length > 0)
@@ -175,7 +175,7 @@ public class Spawner : MonoBehaviour {
                         helper.Die();
                     }
                 }
-                isBoss = false;
+                isSuperBoss = false;
             }
 
             Destroy(GameObject.Find("Boss Timer(Clone)"));
@@ -183,9 +183,9 @@ public class Spawner : MonoBehaviour {
             // run of common monsters.
             PlayerPrefsManager.SetMonsterCounter(1);
             monsterCounter -= 9;
-            isBoos = false;
-            // isBoos is cleared before this call, so SpawnNext skips the reward branch and gives
-            // no level advance.
+            isTimedBoss = false;
+            // isTimedBoss is cleared before this call, so SpawnNext skips the reward branch and
+            // gives no level advance.
             SpawnNext();
         }
 
@@ -202,7 +202,7 @@ public class Spawner : MonoBehaviour {
             Destroy(currentMonster);
         }
 
-        if (isBoos)
+        if (isTimedBoss)
         {
             // Chest and background checks run before the level is raised, so they compare against
             // the level of the boss that was just beaten.
@@ -219,9 +219,9 @@ public class Spawner : MonoBehaviour {
             PlayerPrefsManager.SetLevel("monster", PlayerPrefsManager.GetLevel("monster") + 1);
             PlayerPrefsManager.SetMonsterCounter(1);
 
-            if (isBoss) Instantiate(bonus, canvas);
+            if (isSuperBoss) Instantiate(bonus, canvas);
 
-            if (isBoos)
+            if (isTimedBoss)
             {
                 if (Translator.Language == 1)
                 {
@@ -233,8 +233,8 @@ public class Spawner : MonoBehaviour {
                 }
             }
 
-            isBoos = false;
-            isBoss = false;
+            isTimedBoss = false;
+            isSuperBoss = false;
         }
         // The 10th slot spawns a barrel instead of a monster.
         if (monsterCounter != 10)
@@ -270,7 +270,7 @@ public class Spawner : MonoBehaviour {
         spawnMonster.GetComponent<Monster>().health = bossLive;
         mhTracker.SetTotalHealth(bossLive);
         currentMonster = spawnMonster;
-        isBoos = true;
+        isTimedBoss = true;
         // Boss timer: Update treats the boss as failed once this time passes.
         PlayerPrefsManager.SetUnlockTime("boss", System.DateTime.Now.AddSeconds(25));
         Debug.Log("Spawned Mini Boss");
@@ -292,7 +292,7 @@ public class Spawner : MonoBehaviour {
         spawnMonster.GetComponent<Monster>().health = bossLive;
         mhTracker.SetTotalHealth(bossLive);
         currentMonster = spawnMonster;
-        isBoos = true;
+        isTimedBoss = true;
         PlayerPrefsManager.SetUnlockTime("boss", System.DateTime.Now.AddSeconds(25));
         Debug.Log("Spawned Semi Boss");
     }
@@ -312,8 +312,8 @@ public class Spawner : MonoBehaviour {
         spawnMonster.GetComponent<Monster>().health = bossLive;
         mhTracker.SetTotalHealth(bossLive);
         currentMonster = spawnMonster;
-        isBoos = true;
-        isBoss = true;
+        isTimedBoss = true;
+        isSuperBoss = true;
         PlayerPrefsManager.SetUnlockTime("boss", System.DateTime.Now.AddSeconds(25));
         Debug.Log("Spawned Boss");
     }
@@ -357,33 +357,33 @@ public class Spawner : MonoBehaviour {
     /// </summary>
     private void Init()
     {
-        string[] winBoosNames = PlayerPrefsX.GetStringArray("winBoss");
-        if(winBoosNames.Length > 0)
+        string[] winBossNames = PlayerPrefsX.GetStringArray("winBoss");
+        if(winBossNames.Length > 0)
         {
-            var goodBosses = monsterArray.ToList();
-            foreach(var boos in winBoosNames)
+            var monsterPool = monsterArray.ToList();
+            foreach(var bossName in winBossNames)
             {
-                if (goodBosses.All(o =>o.name != boos))
+                if (monsterPool.All(o =>o.name != bossName))
                 {
-                    var win = bossArray.FirstOrDefault(o => o.name == boos);
+                    var win = bossArray.FirstOrDefault(o => o.name == bossName);
                     if (win != null)
-                        goodBosses.Add(win);
+                        monsterPool.Add(win);
                 }
             }
 
-            monsterArray = goodBosses.ToArray();
+            monsterArray = monsterPool.ToArray();
         }
     }
 
-    public void UpdateWinBoss(string boos)
+    public void UpdateWinBoss(string bossName)
     {
         // Instance names carry a "(Clone)" suffix; it is removed so the stored name matches the
         // prefab name Init looks up.
-        boos = boos.Replace(string.Copy("(Clone)"), string.Empty);
+        bossName = bossName.Replace("(Clone)", string.Empty);
         var winBosses = PlayerPrefsX.GetStringArray("winBoss").ToList();
             // Remove then Add keeps each name stored once, with the newest at the end.
-            winBosses.Remove(boos);
-            winBosses.Add(boos);
+            winBosses.Remove(bossName);
+            winBosses.Add(bossName);
         PlayerPrefsX.SetStringArray("winBoss", winBosses.ToArray());
         Init();
     }
