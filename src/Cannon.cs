@@ -16,15 +16,15 @@ public class Cannon : MonoBehaviour {
     /// <summary>
     /// -1 means no damage has been computed yet, so the first Attack computes it.
     /// </summary>
-    int minigunDamageLevel = -1;
-    int minigunDamage1Level = -1;
-    int mortairDamageLevel = -1;
-    int mortairDamage1Level = -1;
+    int minigun1DamageLevel = -1;
+    int minigun2DamageLevel = -1;
+    int mortair1DamageLevel = -1;
+    int mortair2DamageLevel = -1;
 
-    float minigunDamage;
-    float minigunDamage1;
-    float mortairDamage;
-    float mortairDamage1;
+    float minigun1Damage;
+    float minigun2Damage;
+    float mortair1Damage;
+    float mortair2Damage;
 
     void Start() {
         audioSource = GetComponent<AudioSource>();
@@ -38,32 +38,32 @@ public class Cannon : MonoBehaviour {
     public void Attack() {
         switch (label) {
             case "minigun1":
-                if (level != minigunDamageLevel) {
-                    minigunDamage = NumberHelper.GetMinigunDamage(1, level);
+                if (level != minigun1DamageLevel) {
+                    minigun1Damage = NumberHelper.GetMinigunDamage(1, level);
                 }
-                minigunDamageLevel = level;
-                currentDPS = minigunDamage;
+                minigun1DamageLevel = level;
+                currentDPS = minigun1Damage;
                 break;
             case "minigun2":
-                if (level != minigunDamage1Level) {
-                    minigunDamage1 = NumberHelper.GetMinigunDamage(2, level);
+                if (level != minigun2DamageLevel) {
+                    minigun2Damage = NumberHelper.GetMinigunDamage(2, level);
                 }
-                minigunDamage1Level = level;
-                currentDPS = minigunDamage1;
+                minigun2DamageLevel = level;
+                currentDPS = minigun2Damage;
                 break;
             case "mortair1":
-                if (level != mortairDamageLevel) {
-                    mortairDamage = NumberHelper.GetMortairDamage(1, level);
+                if (level != mortair1DamageLevel) {
+                    mortair1Damage = NumberHelper.GetMortairDamage(1, level);
                 }
-                mortairDamageLevel = level;
-                currentDPS = mortairDamage;
+                mortair1DamageLevel = level;
+                currentDPS = mortair1Damage;
                 break;
             case "mortair2":
-                if (level != mortairDamage1Level) {
-                    mortairDamage1 = NumberHelper.GetMortairDamage(2, level);
+                if (level != mortair2DamageLevel) {
+                    mortair2Damage = NumberHelper.GetMortairDamage(2, level);
                 }
-                mortairDamage1Level = level;
-                currentDPS = mortairDamage1;
+                mortair2DamageLevel = level;
+                currentDPS = mortair2Damage;
                 break;
             // An unknown label keeps the previous currentDPS, which starts at 0.
             default:
