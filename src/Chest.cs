@@ -10,7 +10,7 @@ public class Chest : MonoBehaviour {
 	private Transform trackerTransform;
 	private AudioSource audioSource;
 	private Rigidbody2D rigidbody2d;
-	private int diamondCount;
+	private int tapCount;
 
 	void Start(){
 		rigidbody2d = GetComponent<Rigidbody2D> ();
@@ -31,7 +31,7 @@ public class Chest : MonoBehaviour {
 
 	void OnMouseDown()	{
 		// The voice clip plays only on the first tap.
-		if (diamondCount == 0) {
+		if (tapCount == 0) {
 			audioSource.PlayOneShot (Translator.Language == 1 ? audioClips [Random.Range (0, audioClips.Length)] : engAudioClips [0], PlayerPrefsManager.GetSoundVolume());
 		}
 		rigidbody2d.velocity = new Vector2 (0, 0);
@@ -46,9 +46,9 @@ public class Chest : MonoBehaviour {
 		}
 		if (diamondComponent) {
 			// Taps 1, 11, 21 and so on give a diamond; every other tap gives zero.
-			diamondComponent.FromChest (diamondCount % 10 == 0 ? 1 : 0);
+			diamondComponent.FromChest (tapCount % 10 == 0 ? 1 : 0);
 		}
-		diamondCount++;
+		tapCount++;
 		// Each tap schedules another removal; the first tap's call, 2 s later, destroys the chest.
 		Invoke ("DestroySelf", 2f);
 	}

@@ -13,7 +13,7 @@ public class Coin : MonoBehaviour {
 	private Transform trackerTransform;
 	public bool isStart;
 	private float timer;
-	private int Wealth;
+	private int coinsToSpawn;
 	private GameObject currentCoin;
 	private bool needDestroy;
 
@@ -26,7 +26,7 @@ public class Coin : MonoBehaviour {
 		GetComponent<Rigidbody2D> ().velocity = new Vector2 (-3.85f, 6f) - new Vector2(transform.position.x, transform.position.y);
 		trackerTransform = GameObject.Find ("Currency Tracker").GetComponent <Transform> ();
 		coinWealth = level;
-		Wealth = coinWealth - 1;
+		coinsToSpawn = coinWealth - 1;
 	}
 
 	private void Update()	{
@@ -48,10 +48,10 @@ public class Coin : MonoBehaviour {
 			}
 		}
 		// Only a started, plain coin spawns its extra coins, one every 0.1 s.
-		if (isStart && Wealth > 0 && !fromChest && !fromPrize) {
+		if (isStart && coinsToSpawn > 0 && !fromChest && !fromPrize) {
 			timer += Time.deltaTime;
 			if (timer >= 0.1) {
-				Wealth--;
+				coinsToSpawn--;
 				timer = 0;
 				currentCoin = Instantiate (coinPrefab, new Vector3 (-1.5f, 2f), Quaternion.identity, trackerTransform.transform);
 				// Spawned copies are marked not started, so they never spawn more coins

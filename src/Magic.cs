@@ -12,9 +12,9 @@ public class Magic : MonoBehaviour {
 
 	private PlayerController playerController;
 	private int level;
-	private int MagicCurrent;
+	private int magicCurrent;
 	private Animator animator;
-	private int taps = 30;
+	private int tapsToMagicPoint = 30;
 
 	void Awake(){
 		animator = GetComponent<Animator> ();
@@ -29,7 +29,7 @@ public class Magic : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		level = PlayerPrefsManager.GetLevel ("economy");
-		MagicCurrent = PlayerPrefs.GetInt ("MagicCurrent", 1);
+		magicCurrent = PlayerPrefs.GetInt ("MagicCurrent", 1);
 		for (int i = 0; i < magicButtons.Length; i++) {
 			// "magic"+i holds the taps still needed, defaulting to the full count. With 10 of 25
 			// left the fill is 0.6.
@@ -38,7 +38,7 @@ public class Magic : MonoBehaviour {
 			// Clickable while the captain is idle or once the spell is fully charged.
 			magicButtons[i].interactable = magicAnimator.GetCurrentAnimatorStateInfo (0).IsName ("Capitan stay") || magicImages [i].fillAmount == 1;
 		}
-		magicImage.fillAmount = Mathf.Clamp ((float)PlayerPrefs.GetInt ("MagicCurrent", 1) / (float)level, 0, 1);
+		magicImage.fillAmount = Mathf.Clamp ((float)PlayerPrefs.GetInt ("MagicCurrent", 1) / level, 0, 1);
 	}
 
 	public void UseMagic(int magic){
@@ -79,12 +79,12 @@ public class Magic : MonoBehaviour {
 			PlayerPrefs.SetInt ("magic" + i, --taps);
 		}
 		// Every 30 taps add one magic point, up to the economy level.
-		this.taps--;
-		if (this.taps <= 0) {
+		tapsToMagicPoint--;
+		if (tapsToMagicPoint <= 0) {
 			if (PlayerPrefs.GetInt ("MagicCurrent", 1) < PlayerPrefsManager.GetLevel("economy")) {
 				PlayerPrefs.SetInt ("MagicCurrent", PlayerPrefs.GetInt ("MagicCurrent", 1) + 1);
 			}
-			this.taps = 30;
+			tapsToMagicPoint = 30;
 		}
 	}
 

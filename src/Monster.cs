@@ -15,7 +15,7 @@ public class Monster : MonoBehaviour {
 	public float health = 23f;
 	private float timer = 0.3f;
 	public Transform cannons;
-	private int LastCannons;
+	private int lastCannon;
 
 	void Start () {
 		spawner = FindObjectOfType<Spawner> ();
@@ -29,10 +29,10 @@ public class Monster : MonoBehaviour {
 				int cannon = 0;
 				// Picks a child other than the previous one when there are at least two; with one
 				// child it is always 0.
-				while (cannon == LastCannons && cannons.childCount > 1) {
+				while (cannon == lastCannon && cannons.childCount > 1) {
 					cannon = Random.Range (0, cannons.childCount);
 				}
-				LastCannons = cannon;
+				lastCannon = cannon;
 				// Toggling the child off and on restarts it.
 				cannons.GetChild (cannon).gameObject.SetActive (false);
 				cannons.GetChild (cannon).gameObject.SetActive (true);

@@ -28,7 +28,7 @@ public class PlayerController : MonoBehaviour
     public GameObject diamondPrefabs;
 
     public GameObject[] cannons;
-    int LastCannons;
+    int lastCannon;
 
     public static PlayerController instance;
     // Use this for initialization
@@ -131,19 +131,19 @@ public class PlayerController : MonoBehaviour
                 monster.GetComponent<Animator>().SetTrigger("isAttacked");
                 monster.GetComponent<Monster>().DealDamage(dealtDamage);
 
-					int CurrentCannons = 0;
+					int currentCannon = 0;
 
 					// Redraws until the pick differs from the last one, so the same cannon never
 					// fires twice in a row. This never ends if there is only one cannon.
-					while (CurrentCannons == LastCannons) {
-						CurrentCannons = UnityEngine.Random.Range(0, cannons.Length);
+					while (currentCannon == lastCannon) {
+						currentCannon = UnityEngine.Random.Range(0, cannons.Length);
 					}
 
-					LastCannons = CurrentCannons;
+					lastCannon = currentCannon;
 
                     // Turning the cannon off and back on restarts whatever it plays on enable.
-                    cannons[CurrentCannons].SetActive(false);
-                    cannons[CurrentCannons].SetActive(true);
+                    cannons[currentCannon].SetActive(false);
+                    cannons[currentCannon].SetActive(true);
 
                 	Magic.instance.Tap();
             }
