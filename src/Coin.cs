@@ -53,7 +53,7 @@ public class Coin : MonoBehaviour {
 			if (timer >= 0.1) {
 				coinsToSpawn--;
 				timer = 0;
-				currentCoin = Instantiate (coinPrefab, new Vector3 (-1.5f, 2f), Quaternion.identity, trackerTransform.transform);
+				currentCoin = Instantiate (coinPrefab, new Vector3 (-1.5f, 2f), Quaternion.identity, trackerTransform);
 				// Spawned copies are marked not started, so they never spawn more coins
 				// themselves.
 				currentCoin.GetComponent<Coin> ().isStart = false;

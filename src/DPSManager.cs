@@ -41,7 +41,7 @@ public class DPSManager : MonoBehaviour
 				if (DateTime.Now >= PlayerPrefsManager.GetUnlockTime(cannonsLabels[i]))
 				{
                     Destroy(GameObject.Find(cannonsLabels[i]));
-                    GameObject cannon = (GameObject)Instantiate(cannons[i], cannonsTransform);
+                    Instantiate(cannons[i], cannonsTransform);
 				}
 			}
         }
@@ -50,7 +50,7 @@ public class DPSManager : MonoBehaviour
         {
 			if (DateTime.Now > PlayerPrefsManager.GetUnlockTime(String.Format("cannon{0}", i + 1)) && GameObject.Find(mainCannons[i].name + "(Clone)") == null)
 			{
-				GameObject cannon = (GameObject)Instantiate(mainCannons[i], cannonsTransform);
+				Instantiate(mainCannons[i], cannonsTransform);
 			}
         }
 
@@ -59,13 +59,13 @@ public class DPSManager : MonoBehaviour
 			if (PlayerPrefsManager.IsBought(helpersLabels[i]) && helpersTransform.Find(helpers[i].name + "(Clone)") == null && DateTime.Now >= PlayerPrefsManager.GetUnlockTime(helpersLabels[i]))
 			{
 				Destroy(GameObject.Find(helpersLabels[i]));
-				GameObject helper = (GameObject)Instantiate(helpers[i], helpersTransform);
+				Instantiate(helpers[i], helpersTransform);
 			}
 			else if (PlayerPrefsManager.IsBought(helpersLabels[i]) && helpersTransform.Find(helpersLabels[i]) == null && DateTime.Now < PlayerPrefsManager.GetUnlockTime(helpersLabels[i]))
 			{
 				Destroy(GameObject.Find(helpersLabels[i]));
-				GameObject helper = (GameObject)Instantiate(gravestone, new Vector3(helpers[i].transform.position.x, helpers[i].transform.position.y), Quaternion.identity, helpersTransform);
-				helper.name = helpersLabels[i];
+				GameObject newGravestone = Instantiate(gravestone, new Vector3(helpers[i].transform.position.x, helpers[i].transform.position.y), Quaternion.identity, helpersTransform);
+				newGravestone.name = helpersLabels[i];
 			}
 		}
 	}

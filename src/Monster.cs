@@ -65,7 +65,7 @@ public class Monster : MonoBehaviour {
 			if (isSuperBoss) {
 				coinsValue *= 25;
 				if (isFirst) {
-					GameObject diamond = Instantiate (FindObjectOfType<PlayerController> ().diamondPrefabs, new Vector2 (-1.5f, 2f), Quaternion.identity, trackerTransform.transform);
+					GameObject diamond = Instantiate (FindObjectOfType<PlayerController> ().diamondPrefabs, new Vector2 (-1.5f, 2f), Quaternion.identity, trackerTransform);
 					diamond.GetComponent<Diamond> ().FromPrize (1);
 				}
 			}
@@ -75,7 +75,7 @@ public class Monster : MonoBehaviour {
 			
 			// At most five coin objects appear, whatever the value; a value of 0 spawns none.
 			for (int i = 0; i < Mathf.Clamp(coinsValue, 0, 5); i++) {
-				Coin spawnCoin = Instantiate (coin, new Vector2 (-1.5f, 2f) + Random.insideUnitCircle * 2, Quaternion.identity, trackerTransform.transform). GetComponent<Coin> ();
+				Coin spawnCoin = Instantiate (coin, new Vector2 (-1.5f, 2f) + Random.insideUnitCircle * 2, Quaternion.identity, trackerTransform). GetComponent<Coin> ();
 				spawnCoin.isStart = false;
 				// Every coin is zeroed first, so only the first one carries the whole reward.
 				spawnCoin.FromPrize (0);

@@ -64,8 +64,7 @@ public class PlayerPrefsManager : MonoBehaviour {
 
 	public static float GetCurrencyAmount(string name)
 	{
-		float amount = PlayerPrefs.GetFloat(name + CURRENCY_KEY, 0);
-        return amount;
+		return PlayerPrefs.GetFloat(name + CURRENCY_KEY, 0);
 	}
 
 	public static void SetBoughtState(string name, int state)
