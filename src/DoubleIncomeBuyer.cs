@@ -30,7 +30,7 @@ public class DoubleIncomeBuyer : MonoBehaviour
     private bool enoughGold;
 
     private bool enoughLevel;
-    private bool enoughDiamonds;
+    private bool enoughGoldToBuy;
 
     public GameObject panel;
 
@@ -75,7 +75,7 @@ public class DoubleIncomeBuyer : MonoBehaviour
 
 
         // Level 1 gives 3000000 * 3 = 9000000, and each further level triples it.
-        upgradePrice = NumberHelper.GetPrice(3000000, level);
+        upgradePrice = NumberHelper.GetPrice(buyPrice, level);
 
         priceText.text = SIPrefix.GetInfo(upgradePrice).AmountWithPrefix;
         buyPriceText.text = SIPrefix.GetInfo(buyPrice).AmountWithPrefix;
@@ -89,10 +89,9 @@ public class DoubleIncomeBuyer : MonoBehaviour
 
         enoughLevel = powerLevel >= neededLevel;
 
-        // The buy check tests gold against buyPrice, and Buy also spends gold.
-        enoughDiamonds = CurrencyTracker.CheckGold(buyPrice);
+        enoughGoldToBuy = CurrencyTracker.CheckGold(buyPrice);
 
-        buyButton.interactable = enoughDiamonds && !isBought;
+        buyButton.interactable = enoughGoldToBuy && !isBought;
 
 
         upgradeButton.interactable = enoughGold && isBought;

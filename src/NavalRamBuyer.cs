@@ -29,7 +29,7 @@ public class NavalRamBuyer : MonoBehaviour
 
     private bool enoughGold;
     private bool enoughLevel;
-    private bool enoughDiamonds;
+    private bool enoughGoldToBuy;
 
     public GameObject panel;
 
@@ -68,7 +68,7 @@ public class NavalRamBuyer : MonoBehaviour
         _cacheCoins = CurrencyTracker.currentGold;
 
         // Level 1 gives 4000000 * 3 = 12000000, and each further level triples it.
-        upgradePrice = NumberHelper.GetPrice(4000000, level);
+        upgradePrice = NumberHelper.GetPrice(buyPrice, level);
 
         priceText.text = SIPrefix.GetInfo(upgradePrice).AmountWithPrefix;
         buyPriceText.text = SIPrefix.GetInfo(buyPrice).AmountWithPrefix;
@@ -80,12 +80,11 @@ public class NavalRamBuyer : MonoBehaviour
         enoughLevel = powerLevel >= neededLevel;
         enoughGold = CurrencyTracker.CheckGold(upgradePrice);
 
-        // The buy check tests gold against buyPrice, and Buy also spends gold.
-        enoughDiamonds = CurrencyTracker.CheckGold(buyPrice);
+        enoughGoldToBuy = CurrencyTracker.CheckGold(buyPrice);
 
         upgradeButton.interactable = enoughGold && isBought;
 
-        buyButton.interactable = enoughDiamonds && !isBought;
+        buyButton.interactable = enoughGoldToBuy && !isBought;
 
         panel.SetActive(!enoughLevel);
 

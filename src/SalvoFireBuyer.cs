@@ -36,7 +36,7 @@ public class SalvoFireBuyer : MonoBehaviour
 
     private bool enoughGold;
     private bool enoughLevel;
-    private bool enoughDiamonds;
+    private bool enoughGoldToBuy;
 
     public GameObject panel;
 
@@ -93,12 +93,11 @@ public class SalvoFireBuyer : MonoBehaviour
         enoughLevel = powerLevel >= neededLevel;
         enoughGold = CurrencyTracker.CheckGold(upgradePrice);
 
-        // The buy check tests gold against buyPrice, and Buy also spends gold.
-        enoughDiamonds = CurrencyTracker.CheckGold(buyPrice);
+        enoughGoldToBuy = CurrencyTracker.CheckGold(buyPrice);
 
         upgradeButton.interactable = enoughGold && isBought;
 
-        buyButton.interactable = enoughDiamonds && !isBought;
+        buyButton.interactable = enoughGoldToBuy && !isBought;
 
         panel.SetActive(!enoughLevel);
 

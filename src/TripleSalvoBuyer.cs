@@ -29,7 +29,7 @@ public class TripleSalvoBuyer : MonoBehaviour
 
     private bool enoughGold;
     private bool enoughLevel;
-    private bool enoughDiamonds;
+    private bool enoughGoldToBuy;
 
     public GameObject panel;
 
@@ -74,7 +74,7 @@ public class TripleSalvoBuyer : MonoBehaviour
         _cacheCoins = CurrencyTracker.currentGold;
 
         // Full GetPrice with no halving: level 1 costs 1500000 and each level triples that.
-        upgradePrice = NumberHelper.GetPrice(500000, level);
+        upgradePrice = NumberHelper.GetPrice(buyPrice, level);
 
         priceText.text = SIPrefix.GetInfo(upgradePrice).AmountWithPrefix;
         buyPriceText.text = SIPrefix.GetInfo(buyPrice).AmountWithPrefix;
@@ -86,12 +86,11 @@ public class TripleSalvoBuyer : MonoBehaviour
         enoughLevel = powerLevel >= neededLevel;
         enoughGold = CurrencyTracker.CheckGold(upgradePrice);
 
-        // The buy check tests gold against buyPrice, and Buy also spends gold.
-        enoughDiamonds = CurrencyTracker.CheckGold(buyPrice);
+        enoughGoldToBuy = CurrencyTracker.CheckGold(buyPrice);
 
         upgradeButton.interactable = enoughGold && isBought;
 
-        buyButton.interactable = enoughDiamonds && !isBought;
+        buyButton.interactable = enoughGoldToBuy && !isBought;
 
         panel.SetActive(!enoughLevel);
 
