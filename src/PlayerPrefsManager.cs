@@ -9,7 +9,7 @@ public class PlayerPrefsManager : MonoBehaviour {
 
 	const string SOUND_KEY = "sound";
 	const string MUSIC_KEY = "music";
-    const string LANGUAGE = "language";
+    const string LANGUAGE_KEY = "language";
 	const string MONSTER_COUNTER_KEY = "monster_counter";
 	const string LEVEL_KEY = "_level";
 	const string CURRENCY_KEY = "_amount";
@@ -95,11 +95,11 @@ public class PlayerPrefsManager : MonoBehaviour {
     public static void SetLanguage(int language)
     {
         Translator.Language = language;
-        PlayerPrefs.SetInt(LANGUAGE, language);
+        PlayerPrefs.SetInt(LANGUAGE_KEY, language);
     }
 
     public static int GetLanguage()
     {
-        return PlayerPrefs.GetInt(LANGUAGE, 0);
+        return PlayerPrefs.GetInt(LANGUAGE_KEY, 0);
     }
 }

@@ -62,7 +62,7 @@ public class Spawner : MonoBehaviour {
             PlayerPrefsManager.SetCurrencyAmount("diamonds", 0);
             PlayerPrefsManager.SetCurrencyAmount("gold", 0);
 
-            //SkiLLs
+            //Skills
             PlayerPrefsManager.SetUnlockTime("Salvo Fire", System.DateTime.Now);
             PlayerPrefsManager.SetLevel("Salvo Fire", 0);
             PlayerPrefsManager.SetBoughtState("Salvo Fire", 0);
@@ -81,7 +81,7 @@ public class Spawner : MonoBehaviour {
             PlayerPrefsManager.SetUnlockTime("navalRam", System.DateTime.Now);
             PlayerPrefsManager.SetLevel("navalRam", 0);
 
-            //Сannons
+            //Cannons
             for (int i = 0; i < 4; i++)
             {
                 PlayerPrefsManager.SetLevel(cannonsLabels[i], 0);

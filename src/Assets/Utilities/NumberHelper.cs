@@ -470,10 +470,10 @@ namespace Assets.Utilities
         }
 
         /// <summary>
-        /// Compounds the multiplier once per level above 1, giving playerDamage * t^(level - 1).
-        /// With t = 1.5 at level 3 the factor is 2.25.
+        /// Compounds the multiplier once per level above 1, giving
+        /// playerDamage * multiplier^(level - 1). With multiplier 1.5 at level 3 the factor is 2.25.
         /// </summary>
-        public static float GetSkillDamage(float playerDamage, int level, float t)
+        public static float GetSkillDamage(float playerDamage, int level, float multiplier)
         {
             float result = playerDamage;
             if (level == 1)
@@ -484,7 +484,7 @@ namespace Assets.Utilities
 
             for (int i = 2; i <= level; i++)
             {
-                result *= t;
+                result *= multiplier;
             }
 
             return result;
