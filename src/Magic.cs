@@ -38,7 +38,7 @@ public class Magic : MonoBehaviour {
 			// Clickable while the captain is idle or once the spell is fully charged.
 			magicButtons[i].interactable = magicAnimator.GetCurrentAnimatorStateInfo (0).IsName ("Capitan stay") || magicImages [i].fillAmount == 1;
 		}
-		magicImage.fillAmount = Mathf.Clamp ((float)PlayerPrefs.GetInt ("MagicCurrent", 1) / level, 0, 1);
+		magicImage.fillAmount = Mathf.Clamp ((float)magicCurrent / level, 0, 1);
 	}
 
 	public void UseMagic(int magic){
